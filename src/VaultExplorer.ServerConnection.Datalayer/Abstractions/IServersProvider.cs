@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using VaultExplorer.ServerConnection.Datalayer.Data;
+
+namespace VaultExplorer.ServerConnection.Datalayer.Abstractions;
+
+public interface IServersProvider
+{
+    List<ServerInfo> GetAvailableServers();
+}

@@ -1,0 +1,8 @@
+namespace VaultExplorer.ServerConnection.Datalayer.Data;
+
+public enum ServerType
+{
+    Cloud,
+    OnPrem,
+    CredentialsSSO
+}
